@@ -3091,7 +3091,7 @@ public class trexLib
     //----------------------------------------------------Transaction
     public void BeginTransaction()
     {
-        if (dbGlobal == null) Connectdb();
+        if (!hasActiveConnection()) Connectdb();
 
         if (hasActiveConnection())
         {
