@@ -2,7 +2,7 @@
 // (as Mono's managed System.Data.SqlClient talks it) and hands the SQL on to SQLite through
 // Mono.Data.Sqlite, one SQLite file per database in a data folder. It understands the T-SQL that
 // dalbeVia sends (see TSql.cs) and does the real work on the data: no canned answers.
-//   mono SqlServer.exe DATAFOLDER [PORT]                   serve on 127.0.0.1:PORT (1433 unless told)
+//   mono SqlServer.exe DATAFOLDER [PORT]                   serve on 127.0.0.1:PORT (1433 unless told; 0: a free one)
 //   mono SqlServer.exe DATAFOLDER create DATABASE SCRIPT...  (re)create a database from T-SQL scripts
 using System;
 using System.IO;
@@ -32,7 +32,7 @@ namespace SqlServerStandIn
             int port = args.Length > 1 ? int.Parse(args[1]) : 1433;
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port + " over " + data.Folder);
+            Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + " over " + data.Folder);
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();

@@ -406,7 +406,7 @@ public class trexLib
         try
         {
             if (File.Exists(ProgramPath + "\\" + xmlfile))
-                SyaKopyalaDs.ReadXml(ProgramPath + "\\" + xmlfile);
+                using (FileStream xml = File.OpenRead(ProgramPath + "\\" + xmlfile)) SyaKopyalaDs.ReadXml(xml);
             else
             {
                 SyaKopyalaDs.Tables.Add("Settings");
@@ -473,7 +473,7 @@ public class trexLib
         try
         {
             if (File.Exists(ProgramPath + "\\" + xmlFile))
-                xmlDs.ReadXml(ProgramPath + "\\" + xmlFile);
+                using (FileStream xml = File.OpenRead(ProgramPath + "\\" + xmlFile)) xmlDs.ReadXml(xml);
             else
             {
                 xmlDs.Tables.Add("Settings");

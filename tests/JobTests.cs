@@ -1,0 +1,221 @@
+using Mono.Data.Sqlite;
+using NUnit.Framework;
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace DalbeVia.Tests
+{
+    /// <summary>One test a job (J1-J20 of shared/DESIGN.md), each started where the user starts it.</summary>
+    [TestFixture]
+    public class JobTests : Harness
+    {
+        const string Tamam = "İşlem Başarı ile Tamamlandı";
+
+        [Test]
+        public void J01_StartConnectsAndListsTheCompanies()
+        {
+            Assert.AreEqual(2, Field<ComboBox>("cbsirket").Items.Count);
+            Assert.AreEqual("01-Dalbe A.Ş.", Field<ComboBox>("cbsirket").Text);
+            Assert.IsTrue(Field<Control>("pnlMain").Enabled);
+            Assert.AreEqual("DALBEVIA", Field<Control>("edtsqlveritabani").Text);
+        }
+
+        [Test]
+        public void J01_StartWithoutConnectionOpensTheSettings()
+        {
+            Form.Dispose();
+            Settings("YOKBOYLEVERITABANI");
+            Open();
+            Assert.That(Messages, Has.Member("SQL Sunucusuna Bağlanamadı Ayarları Kontrol Edin"));
+            Assert.IsFalse(Field<Control>("pnlMain").Enabled);
+            Assert.AreEqual(1, Field<TabControl>("tbsonuc").SelectedIndex);
+        }
+
+        [Test]
+        public void J02_CompanyBoxChoosesTheCompanyOfTheJobs()
+        {
+            Field<ComboBox>("cbsirket").SelectedValue = 2;
+            Assert.AreEqual(2, SrvLib.Companyid);
+            Click("btnTumStoklariAktifYap");
+            Assert.AreEqual("2", Scalar("SELECT STATUS FROM STOCK WHERE STOCKID=5"));
+            Assert.AreEqual("3", Scalar("SELECT STATUS FROM STOCK WHERE STOCKID=2"));
+        }
+
+        [Test]
+        public void J03_SaveWritesTheSettings()
+        {
+            Field<Control>("edtSQLServer").Text = "127.0.0.1";
+            Field<Control>("edtsqlkullanici").Text = "muhasebe";
+            Field<Control>("edtsqlsifre").Text = "gizli";
+            Field<Control>("edtsqlveritabani").Text = "BELLAVEX";
+            try { Click("btnkayit"); }
+            catch (TargetInvocationException e) when (e.InnerException is NotSupportedException) { } // Application.Restart under a test runner
+            var written = new trexLib { ProgramPath = Application.StartupPath };
+            written.GetSystemIni();
+            Assert.AreEqual(new[] { "127.0.0.1", "muhasebe", "gizli", "BELLAVEX" }, new[] { written.ServerName, written.Sqluser, written.Sqlpass, written.DatabaseName });
+        }
+
+        [Test]
+        public void J04_ToggleSwitchesTheTheme()
+        {
+            var toggle = Field<CheckBox>("metroToggle1");
+            toggle.Checked = true;
+            Assert.Less(Form.BackColor.GetBrightness(), 0.5f);
+            toggle.Checked = false;
+            Assert.Greater(Form.BackColor.GetBrightness(), 0.5f);
+            Assert.Less(Field<Control>("metroLabel1").ForeColor.GetBrightness(), 0.5f);
+        }
+
+        [Test]
+        public void J05_BackupWritesTheDatabaseToTheProgramFolder()
+        {
+            Sql("UPDATE COMPANY SET COMPANYNAME='Yedeklenen' WHERE COMPANYID=2");
+            Click("btnYedekAl");
+            string bak = SrvLib.ProgramPath + "\\" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + ".BAK";
+            Assert.IsTrue(File.Exists(bak));
+            using (var con = new SqliteConnection("Data Source=" + bak + ";Version=3;Read Only=True"))
+            {
+                con.Open();
+                Assert.AreEqual("Yedeklenen", new SqliteCommand("SELECT COMPANYNAME FROM COMPANY WHERE COMPANYID=2", con).ExecuteScalar());
+            }
+            Assert.AreEqual(100, Field<ProgressBar>("pb").Value);
+        }
+
+        [Test]
+        public void J06_LogCleanShrinksTheDatabase()
+        {
+            Sql("CREATE TABLE ZZDOLGU (METIN NVARCHAR(4000))");
+            for (int i = 0; i < 20; i++) Sql("INSERT INTO ZZDOLGU (METIN) VALUES ('" + new string('x', 4000) + "')");
+            Sql("DROP TABLE ZZDOLGU");
+            string file = Path.Combine(Environment.GetEnvironmentVariable("DALBEVIA_DATA"), "DALBEVIA.db");
+            long before = new FileInfo(file).Length;
+            Click("metroButton1");
+            Assert.Less(new FileInfo(file).Length, before - 40000);
+        }
+
+        [Test]
+        public void J07_BarcodesForCardsWithoutOne()
+        {
+            Click("btnBarkodsuzlarabarkodver");
+            Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
+            Assert.AreEqual(new[] { "1:8690000000001", "2:2000000000022", "3:2000000000039", "4:2000000000046" },
+                Column("SELECT STOCKID || ':' || BARCODE FROM STOCKBARCODES WHERE COMPANYID=1 ORDER BY STOCKID"));
+            Assert.AreEqual("3", Scalar("SELECT COUNT(*) FROM STOCKBARCODES WHERE QUANTITY=1 AND BARCODETYPE=0 AND STOCKID > 1"));
+        }
+
+        [Test]
+        public void J08_NewBarcodesForEveryCard()
+        {
+            Click("btnTumUrunlereBarkod");
+            Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
+            Assert.AreEqual(new[] { "1:2000000000015", "2:2000000000022", "3:2000000000039", "4:2000000000046" },
+                Column("SELECT STOCKID || ':' || BARCODE FROM STOCKBARCODES ORDER BY STOCKID"));
+        }
+
+        [Test]
+        public void J09_EveryStockCardActive()
+        {
+            Click("btnTumStoklariAktifYap");
+            Assert.AreEqual(new[] { "1:2", "2:2", "3:2", "4:2", "5:3" }, Column("SELECT STOCKID || ':' || STATUS FROM STOCK ORDER BY STOCKID"));
+        }
+
+        [Test]
+        public void J10_EveryStockCardPassive()
+        {
+            Click("btnTumStoklariPasifYap");
+            Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
+            Assert.AreEqual(new[] { "3", "3", "3", "3" }, Column("SELECT STATUS FROM STOCK WHERE COMPANYID=1"));
+        }
+
+        [Test]
+        public void J11_DeletesUnmovedStockCardsAndListsTheHeldOnes()
+        {
+            Click("btnhareketiolmayanStokSil");
+            Assert.AreEqual(new[] { "1", "4", "5" }, Column("SELECT STOCKID FROM STOCK ORDER BY STOCKID"));
+            Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM STOCKPRICE"));
+            Assert.AreEqual(new[] { "Cetvel - Silinemedi Kayıt Var : Tablo Adı : STOCKDEPOTREM = 1" }, Results());
+            Assert.AreEqual("Silenemeyen Kartlar var Sonuçlardan Kontrol ediniz.", Messages[Messages.Count - 1]);
+        }
+
+        [Test]
+        public void J12_DeletesTheUnmovedZeroPricedCards()
+        {
+            Sor = sor => { sor.cb1.SelectedValue = 1; return DialogResult.OK; };
+            Click("lollipopButton2");
+            Assert.AreEqual(new[] { "1", "3", "4", "5" }, Column("SELECT STOCKID FROM STOCK ORDER BY STOCKID"));
+            Assert.AreEqual(new[] { "3" }, Column("SELECT STOCKID FROM STOCKPRICE"));
+        }
+
+        [Test]
+        public void J13_EveryCustomerCardActive()
+        {
+            Click("btntuncariaktifyap");
+            Assert.AreEqual(new[] { "1:2", "2:2", "3:2", "4:2", "5:3" }, Column("SELECT ACTID || ':' || STATUS FROM ACT ORDER BY ACTID"));
+        }
+
+        [Test]
+        public void J14_EveryCustomerCardPassive()
+        {
+            Click("btntumcaripasif");
+            Assert.AreEqual(new[] { "3", "3", "3", "3" }, Column("SELECT STATUS FROM ACT WHERE COMPANYID=1"));
+        }
+
+        [Test]
+        public void J15_DeletesUnmovedPassiveCustomerCards()
+        {
+            Click("lblCariDurumuPasifOlanKartlarıSil");
+            Assert.AreEqual(new[] { "1", "2", "4", "5" }, Column("SELECT ACTID FROM ACT ORDER BY ACTID"));
+            Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM GLBADDRESS"));
+            Assert.AreEqual(new[] { "Mehmet - Silinemedi Kayıt Var : Tablo Adı : CASHTRANS = 1" }, Results());
+        }
+
+        [Test]
+        public void J16_DeletesUnmovedExpenseCards()
+        {
+            Click("btngiderkartisil");
+            Assert.AreEqual(new[] { "1", "2" }, Column("SELECT EXPREVID FROM EXPREV ORDER BY EXPREVID"));
+            Assert.AreEqual(new[] { "Elektrik - Silinemedi Kayıt Var : Tablo Adı : BANKTRANS = 1" }, Results());
+        }
+
+        [Test]
+        public void J17_MergesThePeriods()
+        {
+            Sor = sor => { sor.cb3.SelectedValue = 1; sor.cb1.SelectedValue = 3; sor.cb2.SelectedValue = 4; return DialogResult.OK; };
+            Click("btndonembirlestir");
+            Assert.AreEqual(new[] { "4", "4", "4", "4", "4", "4" }, Column(
+                "SELECT CPERIODID FROM STOCKTRANS UNION ALL SELECT CPERIODID FROM ACTTRANS UNION ALL SELECT CPERIODID FROM EXPREVTRANS UNION ALL " +
+                "SELECT CPERIODID FROM CASHTRANS UNION ALL SELECT CPERIODID FROM BANKTRANS UNION ALL SELECT CPERIODID FROM STOCKDEPOTREM"));
+        }
+
+        [Test]
+        public void J18_PadsTheChosenSegmentOfTheAccountNumbers()
+        {
+            Sor = sor => { sor.cb3.SelectedValue = "100"; sor.cb1.SelectedItem = "3"; sor.cb2.SelectedItem = "3"; return DialogResult.OK; };
+            Click("btnmuhasebehesapno");
+            Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
+            Assert.AreEqual(new[] { "100", "100.1.005", "100.01.007.3", "100.1", "120", "120.1.5", "100.1.5" }, Column("SELECT ACCNO FROM ACC ORDER BY ACCID"));
+        }
+
+        [Test]
+        public void J19_ReplacesTheCurrencyCode()
+        {
+            Sor = sor => { sor.cb1.SelectedValue = "TL"; sor.cb2.SelectedValue = "₺"; return DialogResult.OK; };
+            Click("btnDovizDegistir");
+            Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
+            Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM STOCK WHERE CURRCODE='TL'"));
+            Assert.AreEqual(new[] { "₺|USD" }, Column("SELECT CURRCODE || '|' || CURRCODETRANS FROM CASHTRANS"));
+            Assert.AreEqual(new[] { "₺", "₺", "₺", "₺" }, Column("SELECT CURRCODE FROM COMPANY"));
+            Assert.AreEqual("1", Scalar("SELECT COUNT(*) FROM GLBCURR WHERE CURRCODE='TL'"));
+        }
+
+        [Test]
+        public void J20_GivesTheUnitToCardsWithoutOne()
+        {
+            Sor = sor => { sor.cb1.SelectedValue = 2; return DialogResult.OK; };
+            Click("lollipopButton1");
+            Assert.AreEqual(new[] { "1:1", "2:2", "3:2", "4:1", "5:" }, Column("SELECT STOCKID || ':' || IFNULL(UNITID, '') FROM STOCK ORDER BY STOCKID"));
+        }
+    }
+}
