@@ -33,3 +33,7 @@ runner=tests/bin/runner
 mkdir -p "$runner" && cp /usr/lib/nunit/nunit-console.exe /usr/lib/nunit/nunit-console.exe.config "$runner/"
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$runner/nunit-console.exe" -nologo -labels \
   -xml="$runner/TestResult.xml" tests/bin/Debug/DalbeVia.Tests.dll
+rc=$?
+sed -n 's/.*<test-results [^>]* total="\([0-9]*\)" errors="\([0-9]*\)" failures="\([0-9]*\)".*/\1 \2 \3/p' "$runner/TestResult.xml" |
+  { read -r total errors failures && echo "$((total - errors - failures)) passed, $((errors + failures)) failed"; }
+exit $rc

@@ -268,7 +268,7 @@ namespace SqlServerStandIn
                     break;
                 case "DBCC":
                     if (t[1].Up != "SHRINKDATABASE") throw new SqlError(2526, "Incorrect DBCC statement. Check the documentation for the correct DBCC syntax and options.");
-                    using (SqliteConnection con = Open(PathOf(t[3])))
+                    using (SqliteConnection con = data.Open(PathOf(t[3])))
                     using (var cmd = new SqliteCommand("VACUUM", con)) cmd.ExecuteNonQuery();
                     break;
                 default:
@@ -461,14 +461,6 @@ namespace SqlServerStandIn
             return path;
         }
 
-        static SqliteConnection Open(string path)
-        {
-            var con = new SqliteConnection("Data Source=" + path + ";Version=3;");
-            con.Open();
-            using (var cmd = new SqliteCommand("PRAGMA busy_timeout = 10000", con)) cmd.ExecuteNonQuery();
-            return con;
-        }
-
         /// <summary>BACKUP DATABASE [X] TO DISK = 'file' WITH ..., STATS = n: copies X's file under a read lock,
         /// telling the client "P percent processed." every n percent of the bytes copied.</summary>
         void Backup(List<Tok> t)
@@ -478,7 +470,7 @@ namespace SqlServerStandIn
             string file = t[disk + 2].Text;
             string path = PathOf(t[2]);
             long total;
-            using (SqliteConnection con = Open(path))
+            using (SqliteConnection con = data.Open(path))
             {
                 using (var cmd = new SqliteCommand("BEGIN", con)) cmd.ExecuteNonQuery();
                 using (var cmd = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master", con)) cmd.ExecuteScalar();

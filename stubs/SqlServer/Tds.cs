@@ -154,7 +154,6 @@ namespace SqlServerStandIn
         readonly NetworkStream stream;
         readonly TokenWriter w;
         SqliteConnection db;
-        string database;
         Executor exec;
         long transactionId;
 
@@ -252,7 +251,6 @@ namespace SqlServerStandIn
                 w.Send(true);
                 return false;
             }
-            database = name;
             db = data.Open(path);
             exec = new Executor(data, db, w);
             w.EnvChange(1, name, "master");
