@@ -18,7 +18,7 @@ namespace SqlServerStandIn
         readonly Stream stream;
         MemoryStream buf = new MemoryStream();
         long lastDoneStatus = -1;
-        public bool InProc;
+        public int DoneToken = 0xFD;
 
         public TokenWriter(Stream stream) { this.stream = stream; }
 
@@ -55,10 +55,10 @@ namespace SqlServerStandIn
             BVarChar("dalbevia"); BVarChar(""); Int(1);
         }
 
-        /// <summary>DONE (or DONEINPROC inside a procedure call); more is cleared on the last one by Send.</summary>
+        /// <summary>DONE (DONEINPROC, DONEPROC as DoneToken says); its "more" bit is cleared on the last one by Send.</summary>
         public void Done(int status, int curCmd, long rows)
         {
-            Byte(InProc ? 0xFF : 0xFD);
+            Byte(DoneToken);
             lastDoneStatus = buf.Position;
             UShort(status | 1); UShort(curCmd); Long(rows);
         }
@@ -178,7 +178,7 @@ namespace SqlServerStandIn
                         if (exec.InTransaction) exec.Transaction("ROLLBACK");
                         w.EnvChange(18, new byte[0], new byte[0]);
                     }
-                    w.InProc = false;
+                    w.DoneToken = 0xFD;
                     switch (type)
                     {
                         case 0x12: PreLogin(); break;
@@ -290,7 +290,7 @@ namespace SqlServerStandIn
                 r.Byte();
                 values.Add(r.Value());
             }
-            w.InProc = true;
+            w.DoneToken = 0xFF;
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) || values.Count == 0)
                 w.Message(2812, 16, "Could not find stored procedure '" + proc + "'.");
             else
@@ -301,7 +301,7 @@ namespace SqlServerStandIn
                 exec.RunBatch((string)values[0], vars);
             }
             w.Byte(0x79); w.Int(0);
-            w.InProc = false;
+            w.DoneToken = 0xFE;
             w.Done(0, 0xE0, 0);
             w.Send(true);
         }
