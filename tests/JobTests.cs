@@ -204,7 +204,7 @@ namespace DalbeVia.Tests
             Sor = sor => { sor.cb1.SelectedValue = "TL"; sor.cb2.SelectedValue = "₺"; return DialogResult.OK; };
             Click("btnDovizDegistir");
             Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
-            Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM STOCK WHERE CURRCODE='TL'"));
+            Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM ACTTRANS WHERE CURRCODE='TL' OR CURRCODETRANS='TL'"));
             Assert.AreEqual(new[] { "₺|USD" }, Column("SELECT CURRCODE || '|' || CURRCODETRANS FROM CASHTRANS"));
             Assert.AreEqual(new[] { "₺", "₺", "₺", "₺" }, Column("SELECT CURRCODE FROM COMPANY"));
             Assert.AreEqual("1", Scalar("SELECT COUNT(*) FROM GLBCURR WHERE CURRCODE='TL'"));
