@@ -443,7 +443,7 @@ namespace SqlServerStandIn
                 case ColType.Int: return Convert.ToInt32(v, inv);
                 case ColType.BigInt: return Convert.ToInt64(v, inv);
                 case ColType.Float: return Convert.ToDouble(v, inv);
-                case ColType.Bit: return Convert.ToBoolean(v is string ? v : Convert.ToInt64(v, inv) != 0, inv);
+                case ColType.Bit: return v is string ? Convert.ToBoolean(v, inv) : Convert.ToInt64(v, inv) != 0;
                 case ColType.DateTime: return v is DateTime ? v : DateTime.Parse(Convert.ToString(v, inv), inv);
                 default:
                     if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss.fff", inv);

@@ -117,11 +117,7 @@ namespace SqlServerStandIn
         /// <summary>Sends what is written as one whole message with no DONE token (the pre-login answer).</summary>
         public void SendRaw()
         {
-            byte[] data = buf.ToArray();
-            stream.Write(new byte[] { 4, 1, (byte)((data.Length + 8) >> 8), (byte)(data.Length + 8), 0, 0, 1, 0 }, 0, 8);
-            stream.Write(data, 0, data.Length);
-            stream.Flush();
-            buf = new MemoryStream();
+            Packets(buf.ToArray(), true);
         }
 
         /// <summary>Sends what is written so far; last ends the message (and clears DONE_MORE on its last DONE).</summary>
@@ -131,6 +127,11 @@ namespace SqlServerStandIn
             if (last && lastDoneStatus < 0) Done(0, 0, 0);
             byte[] data = buf.ToArray();
             if (last) data[lastDoneStatus] &= 0xFE;
+            Packets(data, last);
+        }
+
+        void Packets(byte[] data, bool last)
+        {
             int offset = 0;
             do
             {
