@@ -187,7 +187,7 @@ namespace DalbeVia
                                     if (SrvLib.FieldToInt(NofRow.Rows[0]["KAYITSAY"]) > 0)
                                     {
                                         varr = true;
-                                        _htSilinemeyen.Add(tbl.Rows[i]["STOCKNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
+                                        _htSilinemeyen.Add(tbl.Rows[i]["STOCKNO"] + " - " + tbl.Rows[i]["STOCKNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
                                         break;
                                     }
 
@@ -218,6 +218,8 @@ namespace DalbeVia
                 catch (System.Exception e2s)
                 {
                     SrvLib.RollBackTransaction();
+                    _htSilinemeyen.Clear();
+                    MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -265,7 +267,7 @@ namespace DalbeVia
                                     if (SrvLib.FieldToInt(NofRow.Rows[0]["KAYITSAY"]) > 0)
                                     {
                                         varr = true;
-                                        _htSilinemeyen.Add(tbl.Rows[i]["ACTNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
+                                        _htSilinemeyen.Add(tbl.Rows[i]["ACTNO"] + " - " + tbl.Rows[i]["ACTNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
                                         break;
                                     }
 
@@ -296,6 +298,8 @@ namespace DalbeVia
                 catch (System.Exception e)
                 {
                     SrvLib.RollBackTransaction();
+                    _htSilinemeyen.Clear();
+                    MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -418,7 +422,7 @@ namespace DalbeVia
                                     if (SrvLib.FieldToInt(NofRow.Rows[0]["KAYITSAY"]) > 0)
                                     {
                                         varr = true;
-                                        _htSilinemeyen.Add(tbl.Rows[i]["EXPREVNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
+                                        _htSilinemeyen.Add(tbl.Rows[i]["EXPREVNO"] + " - " + tbl.Rows[i]["EXPREVNAME"] + " - Silinemedi Kayıt Var : Tablo Adı : " + AlltblListele.Rows[j]["name"], NofRow.Rows[0]["KAYITSAY"].ToString());
                                         break;
                                     }
 
@@ -438,6 +442,8 @@ namespace DalbeVia
                 catch (System.Exception e)
                 {
                     SrvLib.RollBackTransaction();
+                    _htSilinemeyen.Clear();
+                    MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -596,7 +602,7 @@ select @alanadi = 'CPERIODID',
 declare dongu cursor for
   select 'UPDATE ' + a.name + ' SET ' + @alanadi + ' = N''' + REPLACE(@yenideger, '''', '''''') +
          ''' WHERE ' + @alanadi + ' = N''' + REPLACE(@eskideger, '''', '''''') + ''''
-        ''' AND COMPANYID=@COMPANYID ''' 
+        + ' AND COMPANYID=' + CAST(@COMPANYID AS NVARCHAR(20))
     from sysobjects a, syscolumns b
    where a.id = b.id
      and b.name = @alanadi
@@ -627,6 +633,7 @@ deallocate dongu", Params);
                 catch (System.Exception e2s)
                 {
                     SrvLib.RollBackTransaction();
+                    MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {
@@ -662,13 +669,17 @@ deallocate dongu", Params);
                 {
                     cmd.ExecuteNonQuery();
                 }
-
+            }
+            catch (SqlException ex)
+            {
+                lblstatus.Text = ex.Message;
+                lblstatus.Visible = true;
+            }
+            finally
+            {
                 con.Close();
                 con.InfoMessage -= new SqlInfoMessageEventHandler(OnInfoMessage);
                 con.FireInfoMessageEventOnUserErrors = false;
-            }
-            catch (SqlException)
-            {
             }
         }
 
@@ -685,16 +696,17 @@ deallocate dongu", Params);
                 {
                     cmd.ExecuteNonQuery();
                 }
-
-                con.Close();
-                con.InfoMessage -= new SqlInfoMessageEventHandler(OnInfoMessage);
-                con.FireInfoMessageEventOnUserErrors = false;
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
+                lblstatus.Text = ex.Message;
+                lblstatus.Visible = true;
             }
             finally
             {
+                con.Close();
+                con.InfoMessage -= new SqlInfoMessageEventHandler(OnInfoMessage);
+                con.FireInfoMessageEventOnUserErrors = false;
                 pnlMain.Enabled = true;
             }
         }
@@ -706,6 +718,7 @@ deallocate dongu", Params);
                 if (ie.Class > 10)
                 {
                     lblstatus.Text = e.Message;
+                    lblstatus.Visible = true;
                     continue;
                 }
 
@@ -713,7 +726,9 @@ deallocate dongu", Params);
                 lblstatus.Text = e.Message;
                 pb.Visible = true;
                 pb.Maximum = 100;
-                pb.Value = int.Parse(e.Message.Substring(0, e.Message.IndexOf(' ')));
+                int yuzde;
+                if (int.TryParse(e.Message.Split(' ')[0], out yuzde))
+                    pb.Value = yuzde;
             }
         }
 
@@ -729,20 +744,20 @@ deallocate dongu", Params);
 
         private void btnYedekAl_Click(object sender, EventArgs e)
         {
-            if (File.Exists(SrvLib.ProgramPath + "\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + ".BAK"))
+            if (File.Exists(SrvLib.ProgramPath + "\\" + DateTime.Now.ToString("yyyyMMdd") + ".BAK"))
             {
-                File.Delete(SrvLib.ProgramPath + "\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + ".BAK");
+                File.Delete(SrvLib.ProgramPath + "\\" + DateTime.Now.ToString("yyyyMMdd") + ".BAK");
             }
             SrvLib.dbGlobal.Close();
-            BackupDatabase(SrvLib.dbGlobal, SrvLib.DatabaseName, DateTime.Now.ToString() + "Tarihli Yedek", "Bellavex Tool", SrvLib.ProgramPath + "\\" +DateTime.Now.Year.ToString()+ DateTime.Now.Month.ToString()+ DateTime.Now.Day.ToString()+ ".BAK");
+            BackupDatabase(SrvLib.dbGlobal, SrvLib.DatabaseName, DateTime.Now.ToString() + "Tarihli Yedek", "Bellavex Tool", SrvLib.ProgramPath + "\\" +DateTime.Now.ToString("yyyyMMdd")+ ".BAK");
         }
 
         private void MainForm_Activated(object sender, EventArgs e)
         {
-            if (!File.Exists(SrvLib.ProgramPath + "\\" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + ".BAK"))
+            if (!File.Exists(SrvLib.ProgramPath + "\\" + DateTime.Now.ToString("yyyyMMdd") + ".BAK"))
             {
                 SrvLib.dbGlobal.Close(); 
-                BackupDatabase(SrvLib.dbGlobal, SrvLib.DatabaseName, DateTime.Now.ToString() + "Tarihli Yedek", "Bellavex Tool", SrvLib.ProgramPath + "\\" + DateTime.Now.Year.ToString()+ DateTime.Now.Month.ToString()+ DateTime.Now.Day.ToString()+ ".BAK");
+                BackupDatabase(SrvLib.dbGlobal, SrvLib.DatabaseName, DateTime.Now.ToString() + "Tarihli Yedek", "Bellavex Tool", SrvLib.ProgramPath + "\\" + DateTime.Now.ToString("yyyyMMdd")+ ".BAK");
             }
        
     

@@ -107,11 +107,11 @@ namespace DalbeVia.Tests
             return Column(sql).Single();
         }
 
-        /// <summary>The rows that MainForm shows on the Sonuç tab.</summary>
+        /// <summary>The rows that MainForm shows on the Sonuç tab, in order.</summary>
         protected List<string> Results()
         {
             var table = (System.Data.DataTable)Field<DataGridView>("metroGrid1").DataSource;
-            return table.Rows.Cast<System.Data.DataRow>().Select(row => row["DESCRIPTION"] + " = " + row["RECORD"]).ToList();
+            return table.Rows.Cast<System.Data.DataRow>().Select(row => row["DESCRIPTION"] + " = " + row["RECORD"]).OrderBy(row => row, StringComparer.Ordinal).ToList();
         }
     }
 }

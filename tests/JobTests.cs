@@ -73,7 +73,7 @@ namespace DalbeVia.Tests
         {
             Sql("UPDATE COMPANY SET COMPANYNAME='Yedeklenen' WHERE COMPANYID=2");
             Click("btnYedekAl");
-            string bak = SrvLib.ProgramPath + "\\" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + ".BAK";
+            string bak = SrvLib.ProgramPath + "\\" + DateTime.Now.ToString("yyyyMMdd") + ".BAK";
             Assert.IsTrue(File.Exists(bak));
             using (var con = new SqliteConnection("Data Source=" + bak + ";Version=3;Read Only=True"))
             {
@@ -81,6 +81,21 @@ namespace DalbeVia.Tests
                 Assert.AreEqual("Yedeklenen", new SqliteCommand("SELECT COMPANYNAME FROM COMPANY WHERE COMPANYID=2", con).ExecuteScalar());
             }
             Assert.AreEqual(100, Field<ProgressBar>("pb").Value);
+
+            // a failed backup, after a job has hidden the status, shows its error there
+            Click("btnTumStoklariAktifYap");
+            File.Delete(bak);
+            Directory.CreateDirectory(bak);
+            try
+            {
+                Click("btnYedekAl");
+                Assert.IsTrue(Field<Control>("lblstatus").Visible);
+                StringAssert.Contains("Cannot open backup device", Field<Control>("lblstatus").Text);
+            }
+            finally
+            {
+                Directory.Delete(bak);
+            }
         }
 
         [Test]
@@ -132,10 +147,13 @@ namespace DalbeVia.Tests
         [Test]
         public void J11_DeletesUnmovedStockCardsAndListsTheHeldOnes()
         {
+            Sql("INSERT INTO STOCK (STOCKID, COMPANYID, STOCKNO, STOCKNAME, STATUS) VALUES (6, 1, 'S006', 'Cetvel', 2)");
+            Sql("INSERT INTO STOCKDEPOTREM (COMPANYID, CPERIODID, STOCKID, DEPOTID, BAKIYE) VALUES (1, 3, 6, 1, 2)");
             Click("btnhareketiolmayanStokSil");
-            Assert.AreEqual(new[] { "1", "4", "5" }, Column("SELECT STOCKID FROM STOCK ORDER BY STOCKID"));
+            Assert.AreEqual(new[] { "1", "4", "5", "6" }, Column("SELECT STOCKID FROM STOCK ORDER BY STOCKID"));
             Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM STOCKPRICE"));
-            Assert.AreEqual(new[] { "Cetvel - Silinemedi Kayıt Var : Tablo Adı : STOCKDEPOTREM = 1" }, Results());
+            Assert.AreEqual(new[] { "S004 - Cetvel - Silinemedi Kayıt Var : Tablo Adı : STOCKDEPOTREM = 1",
+                "S006 - Cetvel - Silinemedi Kayıt Var : Tablo Adı : STOCKDEPOTREM = 1" }, Results());
             Assert.AreEqual("Silenemeyen Kartlar var Sonuçlardan Kontrol ediniz.", Messages[Messages.Count - 1]);
         }
 
@@ -165,27 +183,35 @@ namespace DalbeVia.Tests
         [Test]
         public void J15_DeletesUnmovedPassiveCustomerCards()
         {
+            Sql("INSERT INTO ACT (ACTID, COMPANYID, ACTNO, ACTNAME, STATUS) VALUES (6, 1, 'C006', 'Mehmet', 3)");
+            Sql("INSERT INTO CASHTRANS (COMPANYID, CPERIODID, CASHID, ACTID) VALUES (1, 3, 1, 6)");
             Click("lblCariDurumuPasifOlanKartlarıSil");
-            Assert.AreEqual(new[] { "1", "2", "4", "5" }, Column("SELECT ACTID FROM ACT ORDER BY ACTID"));
+            Assert.AreEqual(new[] { "1", "2", "4", "5", "6" }, Column("SELECT ACTID FROM ACT ORDER BY ACTID"));
             Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM GLBADDRESS"));
-            Assert.AreEqual(new[] { "Mehmet - Silinemedi Kayıt Var : Tablo Adı : CASHTRANS = 1" }, Results());
+            Assert.AreEqual(new[] { "C002 - Mehmet - Silinemedi Kayıt Var : Tablo Adı : CASHTRANS = 1",
+                "C006 - Mehmet - Silinemedi Kayıt Var : Tablo Adı : CASHTRANS = 1" }, Results());
         }
 
         [Test]
         public void J16_DeletesUnmovedExpenseCards()
         {
+            Sql("INSERT INTO EXPREV (EXPREVID, COMPANYID, EXPREVNO, EXPREVNAME) VALUES (4, 1, 'G004', 'Elektrik')");
+            Sql("INSERT INTO BANKTRANS (COMPANYID, CPERIODID, BANKID, EXPREVID) VALUES (1, 4, 1, 4)");
             Click("btngiderkartisil");
-            Assert.AreEqual(new[] { "1", "2" }, Column("SELECT EXPREVID FROM EXPREV ORDER BY EXPREVID"));
-            Assert.AreEqual(new[] { "Elektrik - Silinemedi Kayıt Var : Tablo Adı : BANKTRANS = 1" }, Results());
+            Assert.AreEqual(new[] { "1", "2", "4" }, Column("SELECT EXPREVID FROM EXPREV ORDER BY EXPREVID"));
+            Assert.AreEqual(new[] { "G002 - Elektrik - Silinemedi Kayıt Var : Tablo Adı : BANKTRANS = 1",
+                "G004 - Elektrik - Silinemedi Kayıt Var : Tablo Adı : BANKTRANS = 1" }, Results());
         }
 
         [Test]
         public void J17_MergesThePeriods()
         {
+            Sql("INSERT INTO STOCKTRANS (COMPANYID, CPERIODID, STOCKID) VALUES (2, 3, 5)");
             Sor = sor => { sor.cb3.SelectedValue = 1; sor.cb1.SelectedValue = 3; sor.cb2.SelectedValue = 4; return DialogResult.OK; };
             Click("btndonembirlestir");
+            Assert.AreEqual("3", Scalar("SELECT CPERIODID FROM STOCKTRANS WHERE COMPANYID=2"));
             Assert.AreEqual(new[] { "4", "4", "4", "4", "4", "4" }, Column(
-                "SELECT CPERIODID FROM STOCKTRANS UNION ALL SELECT CPERIODID FROM ACTTRANS UNION ALL SELECT CPERIODID FROM EXPREVTRANS UNION ALL " +
+                "SELECT CPERIODID FROM STOCKTRANS WHERE COMPANYID=1 UNION ALL SELECT CPERIODID FROM ACTTRANS UNION ALL SELECT CPERIODID FROM EXPREVTRANS UNION ALL " +
                 "SELECT CPERIODID FROM CASHTRANS UNION ALL SELECT CPERIODID FROM BANKTRANS UNION ALL SELECT CPERIODID FROM STOCKDEPOTREM"));
         }
 

@@ -1,4 +1,7 @@
+using Mono.Data.Sqlite;
 using NUnit.Framework;
+using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace DalbeVia.Tests
@@ -25,6 +28,24 @@ namespace DalbeVia.Tests
             Sor = sor => { sor.cb3.SelectedValue = 1; sor.cb1.SelectedValue = 3; sor.cb2.SelectedValue = 4; return DialogResult.Cancel; };
             Click("btndonembirlestir");
             Assert.AreEqual(new[] { "3", "4" }, Column(Hareketler));
+        }
+
+        [Test]
+        public void PeriodMergeSaysWhenItFailsAndMovesNothing()
+        {
+            Sql("CREATE TABLE ZZDONEMKONTROL (COMPANYID INT, CPERIODID INT CHECK (CPERIODID <> 4))");
+            try
+            {
+                Sql("INSERT INTO ZZDONEMKONTROL (COMPANYID, CPERIODID) VALUES (1, 3)");
+                Sor = sor => { sor.cb3.SelectedValue = 1; sor.cb1.SelectedValue = 3; sor.cb2.SelectedValue = 4; return DialogResult.OK; };
+                Click("btndonembirlestir");
+                Assert.AreEqual(Hata, Messages[Messages.Count - 1]);
+                Assert.AreEqual(new[] { "3", "4" }, Column(Hareketler));
+            }
+            finally
+            {
+                Sql("DROP TABLE ZZDONEMKONTROL");
+            }
         }
 
         [Test]
@@ -74,10 +95,52 @@ namespace DalbeVia.Tests
                 Click("btnhareketiolmayanStokSil");
                 Assert.AreEqual("5", Scalar("SELECT COUNT(*) FROM STOCK"));
                 Assert.AreEqual("2", Scalar("SELECT COUNT(*) FROM STOCKPRICE"));
+                Assert.AreEqual(Hata, Messages[Messages.Count - 1]);
+                Assert.IsEmpty(Results());
             }
             finally
             {
                 Sql("CREATE TABLE ACTSTOCKCONT (ACTSTOCKCONTID INT IDENTITY(1,1) PRIMARY KEY, COMPANYID INT, ACTID INT, STOCKID INT, PRICE FLOAT)");
+            }
+        }
+
+        [Test]
+        public void CustomerAndExpenseDeletesSayWhenADeleteFails()
+        {
+            Sql("DROP TABLE ACTDELIVERYPERF");
+            try
+            {
+                Click("lblCariDurumuPasifOlanKartlarıSil");
+                Assert.AreEqual(Hata, Messages[Messages.Count - 1]);
+                Assert.AreEqual("1", Scalar("SELECT COUNT(*) FROM GLBADDRESS"));
+                Assert.IsEmpty(Results());
+            }
+            finally
+            {
+                Sql("CREATE TABLE ACTDELIVERYPERF (ACTDELIVERYPERFID INT IDENTITY(1,1) PRIMARY KEY, COMPANYID INT, ACTID INT, PERFORMANCE FLOAT)");
+            }
+            // the database refuses to delete an expense card
+            Sqlite("CREATE TRIGGER ZZGIDERKILIT BEFORE DELETE ON EXPREV BEGIN SELECT RAISE(ABORT, 'kilitli'); END");
+            try
+            {
+                Click("btngiderkartisil");
+                Assert.AreEqual(Hata, Messages[Messages.Count - 1]);
+                Assert.AreEqual("3", Scalar("SELECT COUNT(*) FROM EXPREV"));
+                Assert.IsEmpty(Results());
+            }
+            finally
+            {
+                Sqlite("DROP TRIGGER ZZGIDERKILIT");
+            }
+        }
+
+        /// <summary>Runs SQLite's own SQL on the stand-in's database file.</summary>
+        static void Sqlite(string sql)
+        {
+            using (var con = new SqliteConnection("Data Source=" + Path.Combine(Environment.GetEnvironmentVariable("DALBEVIA_DATA"), "DALBEVIA.db") + ";Version=3"))
+            {
+                con.Open();
+                new SqliteCommand(sql, con).ExecuteNonQuery();
             }
         }
     }

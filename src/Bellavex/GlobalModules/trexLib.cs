@@ -305,7 +305,7 @@ public class trexLib
         if (Identity) XmlDegerYaz("FisNo.XML", TransType, (i + 1).ToString());
 
 
-        string surec = KarakterTamamla(i.ToString(), "0", 6, false);
+        string surec = KarakterTamamla(i.ToString(), "0", 6 - i.ToString().Length, false);
         if (TransType == "101") surec = "T." + Deviceid + surec;
         return surec;
     }
@@ -516,10 +516,10 @@ public class trexLib
             if (Online) dsTemp = GetDataTable_(sql); else dsTemp = GetDataTable_(sql);
             if (ShowMesaj)
                 if (dsTemp.Rows.Count > 0) return dsTemp.Rows.Count == 0;
-
+            return dsTemp.Rows.Count == 0;
         }
         catch (Exception e) { WriteLog("GetYetkisiVar : " + e.Message); }
-        return true;
+        return false;
     }
 
     //----------------------------------------------------Frac
@@ -970,7 +970,7 @@ public class trexLib
                     dVATSTOTAL = dVATSTOTAL + FieldToFloat(drDetay["VATTOTAL"]);
 
                 string miktarAdi = ("QUANTITY" + drDetay["QTYSELECT"].ToString());
-                if (dtFisDetay.Columns.IndexOf("PRICE") > -1)
+                if (dtFisDetay.Columns.IndexOf("PRICE") == -1)
                     dBrutToplam = dBrutToplam + FieldToFloat(drDetay["TOTAL"]);
                 else if (FieldToFloat(drDetay[miktarAdi]) > 0)
                     dBrutToplam = dBrutToplam + (FieldToFloat(drDetay[miktarAdi]) * FieldToFloat(drDetay["PRICE"]));
@@ -1175,8 +1175,8 @@ public class trexLib
     public void GridSonSatiraGit(DataGrid dg, int sonSatir, Color zeminrenk, Color yazirenk)
     {
         dg.Select(sonSatir);
-        dg.SelectionBackColor = Color.Red;
-        dg.SelectionForeColor = Color.White;
+        dg.SelectionBackColor = zeminrenk;
+        dg.SelectionForeColor = yazirenk;
         dg.CurrentRowIndex = sonSatir;
 
     }
@@ -1264,7 +1264,7 @@ public class trexLib
         VCSTrans.CurrCode = SenderRow["CURRCODE"].ToString();
         VCSTrans.CurrCodeTrans = VCSTrans.CurrCode;
         VCSTrans.CurrDate = StrToDateTime(SenderRow["CURRDATE"].ToString());
-        VCSTrans.CurrExc = StrToInt(SenderRow["CURREXC"].ToString());
+        VCSTrans.CurrExc = StrToFloat(SenderRow["CURREXC"].ToString());
         VCSTrans.LastPos = 1500;
         AddCSTrans(VCSTrans);
 
@@ -1355,7 +1355,7 @@ public class trexLib
         VBankTrans.CurrCode = dr["CURRCODE"].ToString();
         VBankTrans.CurrCodeTrans = VBankTrans.CurrCode;
         VBankTrans.CurrDate = StrToDateTime(dr["CURRDATE"].ToString());
-        VBankTrans.CurrExc = StrToInt(dr["CURREXC"].ToString());
+        VBankTrans.CurrExc = StrToFloat(dr["CURREXC"].ToString());
         VBankTrans.CurrDebit = VBankTrans.Debit;
         VBankTrans.CurrCredit = VBankTrans.Credit;
 
@@ -1408,7 +1408,7 @@ public class trexLib
         VCashTrans.CurrCode = SenderRow["CURRCODE"].ToString();
         VCashTrans.CurrCodeTrans = VCashTrans.CurrCode;
         VCashTrans.CurrDate = StrToDateTime(SenderRow["CURRDATE"].ToString());
-        VCashTrans.CurrExc = StrToInt(SenderRow["CURREXC"].ToString());
+        VCashTrans.CurrExc = StrToFloat(SenderRow["CURREXC"].ToString());
         VCashTrans.CurrDebit = VCashTrans.Debit;
         VCashTrans.CurrCredit = VCashTrans.Credit;
 
@@ -1456,7 +1456,7 @@ public class trexLib
         VExprevTrans.CurrCode = SenderRow["CURRCODE"].ToString();
         VExprevTrans.CurrCodeTrans = VExprevTrans.CurrCode;
         VExprevTrans.CurrDate = StrToDateTime(SenderRow["CURRDATE"].ToString());
-        VExprevTrans.CurrExc = StrToInt(SenderRow["CURREXC"].ToString());
+        VExprevTrans.CurrExc = StrToFloat(SenderRow["CURREXC"].ToString());
         VExprevTrans.CurrDebit = VExprevTrans.Debit;
         VExprevTrans.CurrCredit = VExprevTrans.Credit;
 
@@ -3725,7 +3725,7 @@ public class trexLib
                 if (WhereString == "")
                 {
                     Q = "SELECT MAX(" + fieldname + ") MAXFIELD  FROM " + tblname + " (NOLOCK) ";
-                    Q = Q + " WHERE LEN(RECEIPTNO) = (SELECT MAX(LEN(RECEIPTNO)) FROM " + tblname + " (NOLOCK) )";
+                    Q = Q + " WHERE LEN(" + fieldname + ") = (SELECT MAX(LEN(" + fieldname + ")) FROM " + tblname + " (NOLOCK) )";
 
                 }
                 else
@@ -3871,7 +3871,7 @@ public class trexLib
     {
         int j;
         String FieldName;
-        for (j = 0; j < Dest.Table.Columns.Count - 1; j++)
+        for (j = 0; j < Dest.Table.Columns.Count; j++)
         {
             FieldName = Dest.Table.Columns[j].ColumnName;
             if (Dest.Table.Columns[j].DataType.Name == "Int32") Dest[FieldName] = 0;
@@ -3885,10 +3885,10 @@ public class trexLib
             if (Dest.Table.Columns[j].DataType.Name == "String") Dest[FieldName] = "";
         }
 
-        for (int i = 0; i < Source.Table.Columns.Count - 1; i++)
+        for (int i = 0; i < Source.Table.Columns.Count; i++)
         {
             FieldName = Source.Table.Columns[i].ColumnName;
-            for (j = 0; j < Dest.Table.Columns.Count - 1; j++)
+            for (j = 0; j < Dest.Table.Columns.Count; j++)
             {
                 if (Dest.Table.Columns[j].ColumnName == FieldName)
                     Dest[FieldName] = Source[FieldName];
