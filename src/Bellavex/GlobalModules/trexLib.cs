@@ -168,7 +168,7 @@ public class trexLib
 
     private RootList RL = new RootList();
     public const uint FILE_DEVICE_HAL = 0x00000101;
-    public const uint METHOD_BUFFECrimson = 0;
+    public const uint METHOD_BUFFERED = 0;
     public const uint FILE_ANY_ACCESS = 0;
     //----------------------------------------------------
     public uint CTL_CODE(uint DeviceType, uint Function, uint Method, uint Access)
@@ -402,19 +402,19 @@ public class trexLib
     //----------------------------------------------------XmlDegeri Al
     public String XmlDegerAl(String xmlfile, String Key)
     {
-        String Deger = String.Empty; DataSet SyaKopyalaDs = new DataSet();
+        String Deger = String.Empty; DataSet xmlDs = new DataSet();
         try
         {
             if (File.Exists(ProgramPath + "\\" + xmlfile))
-                using (FileStream xml = File.OpenRead(ProgramPath + "\\" + xmlfile)) SyaKopyalaDs.ReadXml(xml);
+                using (FileStream xml = File.OpenRead(ProgramPath + "\\" + xmlfile)) xmlDs.ReadXml(xml);
             else
             {
-                SyaKopyalaDs.Tables.Add("Settings");
-                SyaKopyalaDs.Tables[0].Columns.Add("Key", typeof(String));
-                SyaKopyalaDs.Tables[0].Columns.Add("Value", typeof(String));
+                xmlDs.Tables.Add("Settings");
+                xmlDs.Tables[0].Columns.Add("Key", typeof(String));
+                xmlDs.Tables[0].Columns.Add("Value", typeof(String));
 
             }
-            DataRow[] dr = SyaKopyalaDs.Tables["Settings"].Select("Key = '" + Key + "'");
+            DataRow[] dr = xmlDs.Tables["Settings"].Select("Key = '" + Key + "'");
             if (dr.Length == 1)
                 Deger = dr[0]["Value"].ToString();
 
@@ -422,8 +422,8 @@ public class trexLib
         }
         finally
         {
-            if (SyaKopyalaDs != null)
-                SyaKopyalaDs.Dispose();
+            if (xmlDs != null)
+                xmlDs.Dispose();
         }
     }
 
@@ -3776,22 +3776,22 @@ public class trexLib
     public void SetServerSnFarki()
     {
         DataTable dtTemp;
-        DateTime sEarce;
+        DateTime serverUtc;
         if (!ServerBaglantisiVar()) return;
         try
         {
             dtTemp = GetDataTable_("SELECT DATEPART(YEAR, GETUTCDATE()) YIL, DATEPART(MONTH, GETUTCDATE()) AY, DATEPART(DAY, GETUTCDATE()) GUN, DATEPART(HOUR, GETUTCDATE()) SAAT, DATEPART(MINUTE, GETUTCDATE()) DK, DATEPART(SECOND, GETUTCDATE()) SN");
-            sEarce = new DateTime(
+            serverUtc = new DateTime(
                 StrToInt(dtTemp.Rows[0]["YIL"].ToString()),
                 StrToInt(dtTemp.Rows[0]["AY"].ToString()),
                 StrToInt(dtTemp.Rows[0]["GUN"].ToString()),
                 StrToInt(dtTemp.Rows[0]["SAAT"].ToString()),
                 StrToInt(dtTemp.Rows[0]["DK"].ToString()),
                 StrToInt(dtTemp.Rows[0]["SN"].ToString()));
-            if (sEarce.Year > 2009)
+            if (serverUtc.Year > 2009)
             {
-                ServerSnFarki = (sEarce - System.DateTime.UtcNow).TotalSeconds;
-                ServerZaman = sEarce;
+                ServerSnFarki = (serverUtc - System.DateTime.UtcNow).TotalSeconds;
+                ServerZaman = serverUtc;
                 ServerZamanAldi = true;
             }
             else
