@@ -815,29 +815,29 @@ deallocate dongu", Params);
 
         private void btnmuhasebehesapno_Click(object sender, EventArgs e)
         {
-            frmSor SrvLib = new frmSor();
-            SrvLib.Text = "Muhasebe No Karakter Tamamla";
-            SrvLib.cblabel3.Text = "Ana Hesap Seçin";
-            SrvLib.cbLabel1.Text = "Hangi Kırınım";
-            SrvLib.cbLabel2.Text = "Kaç Karakter";
-            SrvLib.combo = false;
-            SrvLib.SrvLib = this.SrvLib;
-            this.SrvLib.ComboDoldur_(SrvLib.cb3, "SELECT ACCNO,ACCNO FROM ACC " + " WHERE LEN(ACCNO) =3 AND COMPANYID=" + Convert.ToInt32(cbsirket.SelectedValue), "ACCNO", "ACCNO");
-            SrvLib.cb1.DataSource = null;
-            SrvLib.cb2.DataSource = null;
-            SrvLib.cb1.Items.Add("2");
-            SrvLib.cb1.Items.Add("3");
-            SrvLib.cb1.Items.Add("4");
-            SrvLib.cb2.Items.Add("2");
-            SrvLib.cb2.Items.Add("3");
-            SrvLib.cb2.Items.Add("4");
-            SrvLib.cb2.Items.Add("5");
-            if (SrvLib.ShowDialog() == DialogResult.OK)
+            frmSor frmssor = new frmSor();
+            frmssor.Text = "Muhasebe No Karakter Tamamla";
+            frmssor.cblabel3.Text = "Ana Hesap Seçin";
+            frmssor.cbLabel1.Text = "Hangi Kırınım";
+            frmssor.cbLabel2.Text = "Kaç Karakter";
+            frmssor.combo = false;
+            frmssor.SrvLib = SrvLib;
+            SrvLib.ComboDoldur_(frmssor.cb3, "SELECT ACCNO,ACCNO FROM ACC " + " WHERE LEN(ACCNO) =3 AND COMPANYID=" + Convert.ToInt32(cbsirket.SelectedValue), "ACCNO", "ACCNO");
+            frmssor.cb1.DataSource = null;
+            frmssor.cb2.DataSource = null;
+            frmssor.cb1.Items.Add("2");
+            frmssor.cb1.Items.Add("3");
+            frmssor.cb1.Items.Add("4");
+            frmssor.cb2.Items.Add("2");
+            frmssor.cb2.Items.Add("3");
+            frmssor.cb2.Items.Add("4");
+            frmssor.cb2.Items.Add("5");
+            if (frmssor.ShowDialog() == DialogResult.OK)
             {
                 if (MetroMessageBox.Show(this, "İşlemi Yapmak İstediğinizden Eminmisiniz" + Environment.NewLine + Environment.NewLine + "Bu Ekranda Yapılan İşlemlerin Geri Dönüşü Olmayacaktır.." + Environment.NewLine + Environment.NewLine + "!!! Bu İşlemi Yapmadan Önce Yedek Almayını Unutmayınız !!!", ((LollipopButton)sender).Text, MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes)
                 {
                     StatusGoster();
-                    if (MuhasebeNODuzenle(this.SrvLib.StrToInt(SrvLib.cb1.Text), this.SrvLib.StrToInt(SrvLib.cb2.Text), false, SrvLib.cb3.SelectedValue.ToString() + "%") == true)
+                    if (MuhasebeNODuzenle(SrvLib.StrToInt(frmssor.cb1.Text), SrvLib.StrToInt(frmssor.cb2.Text), false, frmssor.cb3.SelectedValue.ToString() + "%") == true)
                         MetroMessageBox.Show(this, "İşlem Başarı ile Tamamlandı", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     else
                         MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);
