@@ -48,17 +48,17 @@ namespace DalbeVia
             this.btnTumStoklariAktifYap = new DalbeVia.LollipopButton();
             this.btnTumStoklariPasifYap = new DalbeVia.LollipopButton();
             this.btnhareketiolmayanStokSil = new DalbeVia.LollipopButton();
-            this.lollipopButton2 = new DalbeVia.LollipopButton();
+            this.btnFiyatiSifirStokSil = new DalbeVia.LollipopButton();
             this.btntuncariaktifyap = new DalbeVia.LollipopButton();
             this.btntumcaripasif = new DalbeVia.LollipopButton();
-            this.lblCariDurumuPasifOlanKartlarıSil = new DalbeVia.LollipopButton();
+            this.btnCariDurumuPasifOlanKartlarıSil = new DalbeVia.LollipopButton();
             this.btngiderkartisil = new DalbeVia.LollipopButton();
             this.btndonembirlestir = new DalbeVia.LollipopButton();
             this.btnmuhasebehesapno = new DalbeVia.LollipopButton();
             this.btnDovizDegistir = new DalbeVia.LollipopButton();
-            this.lollipopButton1 = new DalbeVia.LollipopButton();
+            this.btnBirimOlustur = new DalbeVia.LollipopButton();
             this.metroTabPage2 = new MetroFramework.Controls.MetroTabPage();
-            this.metroButton1 = new MetroFramework.Controls.MetroButton();
+            this.btnLogTemizle = new MetroFramework.Controls.MetroButton();
             this.btnYedekAl = new MetroFramework.Controls.MetroButton();
             this.btnkayit = new MetroFramework.Controls.MetroButton();
             this.metroLabel4 = new MetroFramework.Controls.MetroLabel();
@@ -204,15 +204,15 @@ namespace DalbeVia
             this.pnlMain.Controls.Add(this.btnTumStoklariAktifYap);
             this.pnlMain.Controls.Add(this.btnTumStoklariPasifYap);
             this.pnlMain.Controls.Add(this.btnhareketiolmayanStokSil);
-            this.pnlMain.Controls.Add(this.lollipopButton2);
+            this.pnlMain.Controls.Add(this.btnFiyatiSifirStokSil);
             this.pnlMain.Controls.Add(this.btntuncariaktifyap);
             this.pnlMain.Controls.Add(this.btntumcaripasif);
-            this.pnlMain.Controls.Add(this.lblCariDurumuPasifOlanKartlarıSil);
+            this.pnlMain.Controls.Add(this.btnCariDurumuPasifOlanKartlarıSil);
             this.pnlMain.Controls.Add(this.btngiderkartisil);
             this.pnlMain.Controls.Add(this.btndonembirlestir);
             this.pnlMain.Controls.Add(this.btnmuhasebehesapno);
             this.pnlMain.Controls.Add(this.btnDovizDegistir);
-            this.pnlMain.Controls.Add(this.lollipopButton1);
+            this.pnlMain.Controls.Add(this.btnBirimOlustur);
             this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlMain.Location = new System.Drawing.Point(0, 0);
             this.pnlMain.Name = "pnlMain";
@@ -235,7 +235,7 @@ namespace DalbeVia
             this.btnBarkodsuzlarabarkodver.Text = "Barkodu Olmayan Ürünlere Barkod Ver";
             this.btnBarkodsuzlarabarkodver.THBText = "1";
             this.btnBarkodsuzlarabarkodver.ThumbnailColor = "#111111";
-            this.btnBarkodsuzlarabarkodver.Click += new System.EventHandler(this.lollipopButton1_Click);
+            this.btnBarkodsuzlarabarkodver.Click += new System.EventHandler(this.btnBarkodsuzlarabarkodver_Click);
             // 
             // btnTumUrunlereBarkod
             // 
@@ -309,23 +309,23 @@ namespace DalbeVia
             this.btnhareketiolmayanStokSil.ThumbnailColor = "#111111";
             this.btnhareketiolmayanStokSil.Click += new System.EventHandler(this.btnhareketiolmayanStokSil_Click);
             // 
-            // lollipopButton2
+            // btnFiyatiSifirStokSil
             // 
-            this.lollipopButton2.BackColor = System.Drawing.Color.Transparent;
-            this.lollipopButton2.BGColor = "#66CC99";
-            this.lollipopButton2.FontColor = "#ffffff";
-            this.lollipopButton2.Image = null;
-            this.lollipopButton2.IsThumbnail = true;
-            this.lollipopButton2.Location = new System.Drawing.Point(481, 74);
-            this.lollipopButton2.Name = "lollipopButton2";
-            this.lollipopButton2.Size = new System.Drawing.Size(233, 65);
-            this.lollipopButton2.TabIndex = 1;
-            this.lollipopButton2.TBX = 16F;
-            this.lollipopButton2.TBY = 21F;
-            this.lollipopButton2.Text = "Fiyatı Sıfır(0) olan Ürünleri SİL";
-            this.lollipopButton2.THBText = "6";
-            this.lollipopButton2.ThumbnailColor = "#111111";
-            this.lollipopButton2.Click += new System.EventHandler(this.lollipopButton2_Click);
+            this.btnFiyatiSifirStokSil.BackColor = System.Drawing.Color.Transparent;
+            this.btnFiyatiSifirStokSil.BGColor = "#66CC99";
+            this.btnFiyatiSifirStokSil.FontColor = "#ffffff";
+            this.btnFiyatiSifirStokSil.Image = null;
+            this.btnFiyatiSifirStokSil.IsThumbnail = true;
+            this.btnFiyatiSifirStokSil.Location = new System.Drawing.Point(481, 74);
+            this.btnFiyatiSifirStokSil.Name = "btnFiyatiSifirStokSil";
+            this.btnFiyatiSifirStokSil.Size = new System.Drawing.Size(233, 65);
+            this.btnFiyatiSifirStokSil.TabIndex = 1;
+            this.btnFiyatiSifirStokSil.TBX = 16F;
+            this.btnFiyatiSifirStokSil.TBY = 21F;
+            this.btnFiyatiSifirStokSil.Text = "Fiyatı Sıfır(0) olan Ürünleri SİL";
+            this.btnFiyatiSifirStokSil.THBText = "6";
+            this.btnFiyatiSifirStokSil.ThumbnailColor = "#111111";
+            this.btnFiyatiSifirStokSil.Click += new System.EventHandler(this.btnFiyatiSifirStokSil_Click);
             // 
             // btntuncariaktifyap
             // 
@@ -363,23 +363,23 @@ namespace DalbeVia
             this.btntumcaripasif.ThumbnailColor = "#111111";
             this.btntumcaripasif.Click += new System.EventHandler(this.btntumcaripasif_Click);
             // 
-            // lblCariDurumuPasifOlanKartlarıSil
+            // btnCariDurumuPasifOlanKartlarıSil
             // 
-            this.lblCariDurumuPasifOlanKartlarıSil.BackColor = System.Drawing.Color.Transparent;
-            this.lblCariDurumuPasifOlanKartlarıSil.BGColor = "#CC66CC";
-            this.lblCariDurumuPasifOlanKartlarıSil.FontColor = "#ffffff";
-            this.lblCariDurumuPasifOlanKartlarıSil.Image = null;
-            this.lblCariDurumuPasifOlanKartlarıSil.IsThumbnail = true;
-            this.lblCariDurumuPasifOlanKartlarıSil.Location = new System.Drawing.Point(481, 145);
-            this.lblCariDurumuPasifOlanKartlarıSil.Name = "lblCariDurumuPasifOlanKartlarıSil";
-            this.lblCariDurumuPasifOlanKartlarıSil.Size = new System.Drawing.Size(233, 65);
-            this.lblCariDurumuPasifOlanKartlarıSil.TabIndex = 2;
-            this.lblCariDurumuPasifOlanKartlarıSil.TBX = 16F;
-            this.lblCariDurumuPasifOlanKartlarıSil.TBY = 21F;
-            this.lblCariDurumuPasifOlanKartlarıSil.Text = "Cari Kart Statusü Pasif Olan Hareketi Olmayanları SİL";
-            this.lblCariDurumuPasifOlanKartlarıSil.THBText = "9";
-            this.lblCariDurumuPasifOlanKartlarıSil.ThumbnailColor = "#111111";
-            this.lblCariDurumuPasifOlanKartlarıSil.Click += new System.EventHandler(this.lollipopButton3_Click);
+            this.btnCariDurumuPasifOlanKartlarıSil.BackColor = System.Drawing.Color.Transparent;
+            this.btnCariDurumuPasifOlanKartlarıSil.BGColor = "#CC66CC";
+            this.btnCariDurumuPasifOlanKartlarıSil.FontColor = "#ffffff";
+            this.btnCariDurumuPasifOlanKartlarıSil.Image = null;
+            this.btnCariDurumuPasifOlanKartlarıSil.IsThumbnail = true;
+            this.btnCariDurumuPasifOlanKartlarıSil.Location = new System.Drawing.Point(481, 145);
+            this.btnCariDurumuPasifOlanKartlarıSil.Name = "btnCariDurumuPasifOlanKartlarıSil";
+            this.btnCariDurumuPasifOlanKartlarıSil.Size = new System.Drawing.Size(233, 65);
+            this.btnCariDurumuPasifOlanKartlarıSil.TabIndex = 2;
+            this.btnCariDurumuPasifOlanKartlarıSil.TBX = 16F;
+            this.btnCariDurumuPasifOlanKartlarıSil.TBY = 21F;
+            this.btnCariDurumuPasifOlanKartlarıSil.Text = "Cari Kart Statusü Pasif Olan Hareketi Olmayanları SİL";
+            this.btnCariDurumuPasifOlanKartlarıSil.THBText = "9";
+            this.btnCariDurumuPasifOlanKartlarıSil.ThumbnailColor = "#111111";
+            this.btnCariDurumuPasifOlanKartlarıSil.Click += new System.EventHandler(this.btnCariDurumuPasifOlanKartlarıSil_Click);
             // 
             // btngiderkartisil
             // 
@@ -453,27 +453,27 @@ namespace DalbeVia
             this.btnDovizDegistir.ThumbnailColor = "#111111";
             this.btnDovizDegistir.Click += new System.EventHandler(this.btnDovizDegistir_Click);
             // 
-            // lollipopButton1
+            // btnBirimOlustur
             // 
-            this.lollipopButton1.BackColor = System.Drawing.Color.Transparent;
-            this.lollipopButton1.BGColor = "#33CC66";
-            this.lollipopButton1.FontColor = "#ffffff";
-            this.lollipopButton1.Image = null;
-            this.lollipopButton1.IsThumbnail = true;
-            this.lollipopButton1.Location = new System.Drawing.Point(242, 287);
-            this.lollipopButton1.Name = "lollipopButton1";
-            this.lollipopButton1.Size = new System.Drawing.Size(233, 65);
-            this.lollipopButton1.TabIndex = 16;
-            this.lollipopButton1.TBX = 16F;
-            this.lollipopButton1.TBY = 21F;
-            this.lollipopButton1.Text = "Stok Kartı Birimi Boş Olanlara Birim Oluştur";
-            this.lollipopButton1.THBText = "14";
-            this.lollipopButton1.ThumbnailColor = "#111111";
-            this.lollipopButton1.Click += new System.EventHandler(this.lollipopButton1_Click_1);
+            this.btnBirimOlustur.BackColor = System.Drawing.Color.Transparent;
+            this.btnBirimOlustur.BGColor = "#33CC66";
+            this.btnBirimOlustur.FontColor = "#ffffff";
+            this.btnBirimOlustur.Image = null;
+            this.btnBirimOlustur.IsThumbnail = true;
+            this.btnBirimOlustur.Location = new System.Drawing.Point(242, 287);
+            this.btnBirimOlustur.Name = "btnBirimOlustur";
+            this.btnBirimOlustur.Size = new System.Drawing.Size(233, 65);
+            this.btnBirimOlustur.TabIndex = 16;
+            this.btnBirimOlustur.TBX = 16F;
+            this.btnBirimOlustur.TBY = 21F;
+            this.btnBirimOlustur.Text = "Stok Kartı Birimi Boş Olanlara Birim Oluştur";
+            this.btnBirimOlustur.THBText = "14";
+            this.btnBirimOlustur.ThumbnailColor = "#111111";
+            this.btnBirimOlustur.Click += new System.EventHandler(this.btnBirimOlustur_Click);
             // 
             // metroTabPage2
             // 
-            this.metroTabPage2.Controls.Add(this.metroButton1);
+            this.metroTabPage2.Controls.Add(this.btnLogTemizle);
             this.metroTabPage2.Controls.Add(this.btnYedekAl);
             this.metroTabPage2.Controls.Add(this.btnkayit);
             this.metroTabPage2.Controls.Add(this.metroLabel4);
@@ -497,15 +497,15 @@ namespace DalbeVia
             this.metroTabPage2.VerticalScrollbarHighlightOnWheel = false;
             this.metroTabPage2.VerticalScrollbarSize = 10;
             // 
-            // metroButton1
+            // btnLogTemizle
             // 
-            this.metroButton1.Location = new System.Drawing.Point(583, 36);
-            this.metroButton1.Name = "metroButton1";
-            this.metroButton1.Size = new System.Drawing.Size(133, 30);
-            this.metroButton1.TabIndex = 17;
-            this.metroButton1.Text = "Log Temizle";
-            this.metroButton1.UseSelectable = true;
-            this.metroButton1.Click += new System.EventHandler(this.metroButton1_Click);
+            this.btnLogTemizle.Location = new System.Drawing.Point(583, 36);
+            this.btnLogTemizle.Name = "btnLogTemizle";
+            this.btnLogTemizle.Size = new System.Drawing.Size(133, 30);
+            this.btnLogTemizle.TabIndex = 17;
+            this.btnLogTemizle.Text = "Log Temizle";
+            this.btnLogTemizle.UseSelectable = true;
+            this.btnLogTemizle.Click += new System.EventHandler(this.btnLogTemizle_Click);
             // 
             // btnYedekAl
             // 
@@ -693,7 +693,7 @@ namespace DalbeVia
             this.metroToggle1.TabIndex = 6;
             this.metroToggle1.Text = "Off";
             this.metroToggle1.UseSelectable = true;
-            this.metroToggle1.CheckedChanged += new System.EventHandler(this.lollipopToggle1_CheckStateChanged);
+            this.metroToggle1.CheckedChanged += new System.EventHandler(this.metroToggle1_CheckedChanged);
             // 
             // metroTabPage3
             // 
@@ -868,8 +868,8 @@ namespace DalbeVia
         private MetroFramework.Controls.MetroTabPage metroTabPage1;
         private System.Windows.Forms.FlowLayoutPanel pnlMain;
         private LollipopButton btnBarkodsuzlarabarkodver;
-        private LollipopButton lollipopButton2;
-        private LollipopButton lblCariDurumuPasifOlanKartlarıSil;
+        private LollipopButton btnFiyatiSifirStokSil;
+        private LollipopButton btnCariDurumuPasifOlanKartlarıSil;
         private LollipopButton btnTumUrunlereBarkod;
         private LollipopButton btnhareketiolmayanStokSil;
         private LollipopButton btngiderkartisil;
@@ -900,9 +900,9 @@ namespace DalbeVia
         private MetroFramework.Controls.MetroPanel metroPanel1;
         private MetroFramework.Controls.MetroButton btnYedekAl;
         private LollipopButton btnmuhasebehesapno;
-        private MetroFramework.Controls.MetroButton metroButton1;
+        private MetroFramework.Controls.MetroButton btnLogTemizle;
         private MetroFramework.Controls.MetroPanel metroPanel3;
-        private LollipopButton lollipopButton1;
+        private LollipopButton btnBirimOlustur;
         private LollipopSmallCard lollipopSmallCard1;
     }
 }

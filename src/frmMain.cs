@@ -47,7 +47,7 @@ namespace DalbeVia
 
         }
 
-        private void lollipopToggle1_CheckStateChanged(object sender, EventArgs e)
+        private void metroToggle1_CheckedChanged(object sender, EventArgs e)
         {
             if (metroToggle1.CheckState == CheckState.Checked)
             {
@@ -87,7 +87,7 @@ namespace DalbeVia
             Cursor.Current = Cursors.Default;
         }
 
-        private void lollipopButton1_Click(object sender, EventArgs e)
+        private void btnBarkodsuzlarabarkodver_Click(object sender, EventArgs e)
         {
             if (MetroMessageBox.Show(this, "İşlemi Yapmak İstediğinizden Eminmisiniz" + Environment.NewLine + Environment.NewLine + "Bu Ekranda Yapılan İşlemlerin Geri Dönüşü Olmayacaktır.." + Environment.NewLine + Environment.NewLine + "!!! Bu İşlemi Yapmadan Önce Yedek Almayını Unutmayınız !!!", ((LollipopButton)sender).Text, MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes)
             {
@@ -644,7 +644,7 @@ deallocate dongu", Params);
 
         }
 
-        private void lollipopButton3_Click(object sender, EventArgs e)
+        private void btnCariDurumuPasifOlanKartlarıSil_Click(object sender, EventArgs e)
         {
             if (MetroMessageBox.Show(this, "İşlemi Yapmak İstediğinizden Eminmisiniz" + Environment.NewLine + Environment.NewLine + "Bu Ekranda Yapılan İşlemlerin Geri Dönüşü Olmayacaktır.." + Environment.NewLine + Environment.NewLine + "!!! Bu İşlemi Yapmadan Önce Yedek Almayını Unutmayınız !!!", ((LollipopButton)sender).Text, MessageBoxButtons.YesNo, MessageBoxIcon.Error) != DialogResult.Yes) return;
             StatusGoster();
@@ -776,7 +776,7 @@ deallocate dongu", Params);
             StatusGizle();
         }
 
-        private void lollipopButton2_Click(object sender, EventArgs e)
+        private void btnFiyatiSifirStokSil_Click(object sender, EventArgs e)
         {
             frmSor frmssor = new frmSor();
             frmssor.cbLabel2.Visible = false;
@@ -848,14 +848,14 @@ deallocate dongu", Params);
             StatusGizle();
         }
 
-        private void metroButton1_Click(object sender, EventArgs e)
+        private void btnLogTemizle_Click(object sender, EventArgs e)
         {
 
             SrvLib.dbGlobal.Close();
             ShirinkDatabase(SrvLib.dbGlobal, edtsqlveritabani.Text, "0", "", "");
         }
 
-        private void lollipopButton1_Click_1(object sender, EventArgs e)
+        private void btnBirimOlustur_Click(object sender, EventArgs e)
         {
             frmSor frmssor = new frmSor();
             frmssor.cblabel3.Visible = false;

@@ -106,7 +106,7 @@ namespace DalbeVia.Tests
             Sql("DROP TABLE ZZDOLGU");
             string file = Path.Combine(Environment.GetEnvironmentVariable("DALBEVIA_DATA"), "DALBEVIA.db");
             long before = new FileInfo(file).Length;
-            Click("metroButton1");
+            Click("btnLogTemizle");
             Assert.Less(new FileInfo(file).Length, before - 40000);
         }
 
@@ -161,7 +161,7 @@ namespace DalbeVia.Tests
         public void J12_DeletesTheUnmovedZeroPricedCards()
         {
             Sor = sor => { sor.cb1.SelectedValue = 1; return DialogResult.OK; };
-            Click("lollipopButton2");
+            Click("btnFiyatiSifirStokSil");
             Assert.AreEqual(new[] { "1", "3", "4", "5" }, Column("SELECT STOCKID FROM STOCK ORDER BY STOCKID"));
             Assert.AreEqual(new[] { "3" }, Column("SELECT STOCKID FROM STOCKPRICE"));
         }
@@ -185,7 +185,7 @@ namespace DalbeVia.Tests
         {
             Sql("INSERT INTO ACT (ACTID, COMPANYID, ACTNO, ACTNAME, STATUS) VALUES (6, 1, 'C006', 'Mehmet', 3)");
             Sql("INSERT INTO CASHTRANS (COMPANYID, CPERIODID, CASHID, ACTID) VALUES (1, 3, 1, 6)");
-            Click("lblCariDurumuPasifOlanKartlarıSil");
+            Click("btnCariDurumuPasifOlanKartlarıSil");
             Assert.AreEqual(new[] { "1", "2", "4", "5", "6" }, Column("SELECT ACTID FROM ACT ORDER BY ACTID"));
             Assert.AreEqual("0", Scalar("SELECT COUNT(*) FROM GLBADDRESS"));
             Assert.AreEqual(new[] { "C002 - Mehmet - Silinemedi Kayıt Var : Tablo Adı : CASHTRANS = 1",
@@ -240,7 +240,7 @@ namespace DalbeVia.Tests
         public void J20_GivesTheUnitToCardsWithoutOne()
         {
             Sor = sor => { sor.cb1.SelectedValue = 2; return DialogResult.OK; };
-            Click("lollipopButton1");
+            Click("btnBirimOlustur");
             Assert.AreEqual(new[] { "1:1", "2:2", "3:2", "4:1", "5:" }, Column("SELECT STOCKID || ':' || IFNULL(UNITID, '') FROM STOCK ORDER BY STOCKID"));
         }
     }

@@ -61,7 +61,7 @@ namespace DalbeVia.Tests
         public void ZeroPriceDeleteWantsAPriceType()
         {
             Sor = sor => { sor.cb1.SelectedIndex = -1; return DialogResult.OK; };
-            Click("lollipopButton2");
+            Click("btnFiyatiSifirStokSil");
             Assert.That(Messages, Has.Member("Fiyat Tipi Seçilmeden İşlem Yapılamaz."));
             Assert.AreEqual("5", Scalar("SELECT COUNT(*) FROM STOCK"));
         }
@@ -110,7 +110,7 @@ namespace DalbeVia.Tests
             Sql("DROP TABLE ACTDELIVERYPERF");
             try
             {
-                Click("lblCariDurumuPasifOlanKartlarıSil");
+                Click("btnCariDurumuPasifOlanKartlarıSil");
                 Assert.AreEqual(Hata, Messages[Messages.Count - 1]);
                 Assert.AreEqual("1", Scalar("SELECT COUNT(*) FROM GLBADDRESS"));
                 Assert.IsEmpty(Results());
