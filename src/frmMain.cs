@@ -61,10 +61,10 @@ namespace DalbeVia
 
         private void btnkayit_Click(object sender, EventArgs e)
         {
-            SrvLib.XmlDegerYaz("SYSTEM.XML", "SERVERNAME", edtSQLServer.Text.ToString());
-            SrvLib.XmlDegerYaz("SYSTEM.XML", "SQLUSERNAME", edtsqlkullanici.Text.ToString());
-            SrvLib.XmlDegerYaz("SYSTEM.XML", "SQLUSERPASS", edtsqlsifre.Text.ToString());
-            SrvLib.XmlDegerYaz("SYSTEM.XML", "DATABASE", edtsqlveritabani.Text.ToString());
+            SrvLib.XmlDegerYaz("SYSTEM.XML", "SERVERNAME", edtSQLServer.Text);
+            SrvLib.XmlDegerYaz("SYSTEM.XML", "SQLUSERNAME", edtsqlkullanici.Text);
+            SrvLib.XmlDegerYaz("SYSTEM.XML", "SQLUSERPASS", edtsqlsifre.Text);
+            SrvLib.XmlDegerYaz("SYSTEM.XML", "DATABASE", edtsqlveritabani.Text);
             Application.Restart();
         }
 
@@ -215,7 +215,7 @@ namespace DalbeVia
                     }
 
                 }
-                catch (System.Exception e2s)
+                catch (System.Exception)
                 {
                     SrvLib.RollBackTransaction();
                     _htSilinemeyen.Clear();
@@ -295,7 +295,7 @@ namespace DalbeVia
                     }
 
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
                     SrvLib.RollBackTransaction();
                     _htSilinemeyen.Clear();
@@ -439,7 +439,7 @@ namespace DalbeVia
                     }
 
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
                     SrvLib.RollBackTransaction();
                     _htSilinemeyen.Clear();
@@ -497,7 +497,7 @@ namespace DalbeVia
         public void BindDataGridView(DataGridView dgv, Hashtable ht)
         {
             DataSet ds = new DataSet();
-            DataTable dt = ds.Tables.Add("TestValues");
+            DataTable dt = ds.Tables.Add("Sonuc");
             dt.Columns.Add("DESCRIPTION", typeof(string));
             dt.Columns.Add("RECORD", typeof(string));
             IDictionaryEnumerator etr = ht.GetEnumerator();
@@ -630,7 +630,7 @@ deallocate dongu", Params);
                     }
                   
                 }
-                catch (System.Exception e2s)
+                catch (System.Exception)
                 {
                     SrvLib.RollBackTransaction();
                     MetroMessageBox.Show(this, "İşlem Sırasında Hata Oluştu", "İşlem Bilgi", MessageBoxButtons.OK, MessageBoxIcon.Error);

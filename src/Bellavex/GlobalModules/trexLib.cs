@@ -280,7 +280,7 @@ public class trexLib
             string ss = hostname;
             string sunucu = ss.Split(',')[0].Split('\\')[0];
             if (sunucu.IndexOf('.') > 0)
-                ss = sunucu.ToString();
+                ss = sunucu;
             else
             {
                 IPAddress[] AddressList = Dns.GetHostByName(sunucu).AddressList;
@@ -513,7 +513,7 @@ public class trexLib
             if (System.IO.File.Exists(ProgramPath + @"data\TrexCe.sdf") == false) return true;
             sql = "SELECT FORMID FROM AUTACCESS WHERE COMPANYID = " + Companyid + " AND USERID = " + UserId + " AND FORMID = 105  AND BUTTONID = " + TagNo;
 
-            if (Online) dsTemp = GetDataTable_(sql); else dsTemp = GetDataTable_(sql);
+            dsTemp = GetDataTable_(sql);
             if (ShowMesaj)
                 if (dsTemp.Rows.Count > 0) return dsTemp.Rows.Count == 0;
             return dsTemp.Rows.Count == 0;
@@ -1195,8 +1195,8 @@ public class trexLib
             {
                 if (c.GetType() == typeof(Panel))
                 {
-                    if (((Panel)(c)).Parent == pnlMain)
-                        ((Panel)(c)).Visible = false;
+                    if (c.Parent == pnlMain)
+                        c.Visible = false;
                 }
             }
             pnl.Parent = pnlMain;
@@ -2709,7 +2709,7 @@ public class trexLib
         for (int i = 0; i < ipEntry.AddressList.Length; i++)
         {
             ipAddress = ipEntry.AddressList[i];
-            if (IPAddress.Parse(ipAddress.ToString()).AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+            if (ipAddress.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
             {
                 return ipAddress.ToString();
             }
@@ -2765,9 +2765,9 @@ public class trexLib
         String Tarih = "";
         if (VSn == "") return Tarih;
         int gun, saat, dk, sn;
-        gun = StrToInt((StrToInt(VSn.ToString()) / 86400).ToString());
-        saat = StrToInt(((StrToInt(VSn.ToString()) - (gun * 86400)) / 3600).ToString());
-        dk = StrToInt(((StrToInt(VSn.ToString()) - (gun * 86400) - (saat * 3600)) / 60).ToString());
+        gun = StrToInt(VSn) / 86400;
+        saat = (StrToInt(VSn) - (gun * 86400)) / 3600;
+        dk = (StrToInt(VSn) - (gun * 86400) - (saat * 3600)) / 60;
         sn = StrToInt(VSn) - (gun * 86400) - (saat * 3600) - (dk * 60);
         if (gun > 0) Tarih = gun + " g";
         if (saat > 0) Tarih = Tarih + " " + saat + " sa";
@@ -2784,9 +2784,9 @@ public class trexLib
         String Tarih = "";
         if (VSn == "") return Tarih;
         int gun, saat, dk, sn;
-        gun = StrToInt((StrToInt(VSn.ToString()) / 86400).ToString());
-        saat = StrToInt(((StrToInt(VSn.ToString()) - (gun * 86400)) / 3600).ToString());
-        dk = StrToInt(((StrToInt(VSn.ToString()) - (gun * 86400) - (saat * 3600)) / 60).ToString());
+        gun = StrToInt(VSn) / 86400;
+        saat = (StrToInt(VSn) - (gun * 86400)) / 3600;
+        dk = (StrToInt(VSn) - (gun * 86400) - (saat * 3600)) / 60;
         sn = StrToInt(VSn) - (gun * 86400) - (saat * 3600) - (dk * 60);
         if (gun > 0) Tarih = gun + " g";
         if (saat > 0) Tarih = Tarih + " " + saat + " sa";
