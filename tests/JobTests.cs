@@ -7,14 +7,14 @@ using System.Windows.Forms;
 
 namespace DalbeVia.Tests
 {
-    /// <summary>One test a job (J1-J20 of shared/DESIGN.md), each started where the user starts it.</summary>
+    /// <summary>One test a job, each started where the user starts it.</summary>
     [TestFixture]
     public class JobTests : Harness
     {
         const string Tamam = "İşlem Başarı ile Tamamlandı";
 
         [Test]
-        public void J01_StartConnectsAndListsTheCompanies()
+        public void StartConnectsAndListsTheCompanies()
         {
             Assert.AreEqual(2, Field<ComboBox>("cbsirket").Items.Count);
             Assert.AreEqual("01-Dalbe A.Ş.", Field<ComboBox>("cbsirket").Text);
@@ -23,7 +23,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J01_StartWithoutConnectionOpensTheSettings()
+        public void StartWithoutConnectionOpensTheSettings()
         {
             Form.Dispose();
             Settings("YOKBOYLEVERITABANI");
@@ -34,7 +34,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J02_CompanyBoxChoosesTheCompanyOfTheJobs()
+        public void CompanyBoxChoosesTheCompanyOfTheJobs()
         {
             Field<ComboBox>("cbsirket").SelectedValue = 2;
             Assert.AreEqual(2, SrvLib.Companyid);
@@ -44,7 +44,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J03_SaveWritesTheSettings()
+        public void SaveWritesTheSettings()
         {
             Field<Control>("edtSQLServer").Text = "127.0.0.1";
             Field<Control>("edtsqlkullanici").Text = "muhasebe";
@@ -58,7 +58,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J04_ToggleSwitchesTheTheme()
+        public void ToggleSwitchesTheTheme()
         {
             var toggle = Field<CheckBox>("metroToggle1");
             toggle.Checked = true;
@@ -69,7 +69,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J05_BackupWritesTheDatabaseToTheProgramFolder()
+        public void BackupWritesTheDatabaseToTheProgramFolder()
         {
             Sql("UPDATE COMPANY SET COMPANYNAME='Yedeklenen' WHERE COMPANYID=2");
             Click("btnYedekAl");
@@ -99,7 +99,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J06_LogCleanShrinksTheDatabase()
+        public void LogCleanShrinksTheDatabase()
         {
             Sql("CREATE TABLE ZZDOLGU (METIN NVARCHAR(4000))");
             for (int i = 0; i < 20; i++) Sql("INSERT INTO ZZDOLGU (METIN) VALUES ('" + new string('x', 4000) + "')");
@@ -111,7 +111,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J07_BarcodesForCardsWithoutOne()
+        public void BarcodesForCardsWithoutOne()
         {
             Click("btnBarkodsuzlarabarkodver");
             Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
@@ -121,7 +121,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J08_NewBarcodesForEveryCard()
+        public void NewBarcodesForEveryCard()
         {
             Click("btnTumUrunlereBarkod");
             Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
@@ -130,14 +130,14 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J09_EveryStockCardActive()
+        public void EveryStockCardActive()
         {
             Click("btnTumStoklariAktifYap");
             Assert.AreEqual(new[] { "1:2", "2:2", "3:2", "4:2", "5:3" }, Column("SELECT STOCKID || ':' || STATUS FROM STOCK ORDER BY STOCKID"));
         }
 
         [Test]
-        public void J10_EveryStockCardPassive()
+        public void EveryStockCardPassive()
         {
             Click("btnTumStoklariPasifYap");
             Assert.AreEqual(Tamam, Messages[Messages.Count - 1]);
@@ -145,7 +145,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J11_DeletesUnmovedStockCardsAndListsTheHeldOnes()
+        public void DeletesUnmovedStockCardsAndListsTheHeldOnes()
         {
             Sql("INSERT INTO STOCK (STOCKID, COMPANYID, STOCKNO, STOCKNAME, STATUS) VALUES (6, 1, 'S006', 'Cetvel', 2)");
             Sql("INSERT INTO STOCKDEPOTREM (COMPANYID, CPERIODID, STOCKID, DEPOTID, BAKIYE) VALUES (1, 3, 6, 1, 2)");
@@ -158,7 +158,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J12_DeletesTheUnmovedZeroPricedCards()
+        public void DeletesTheUnmovedZeroPricedCards()
         {
             Sor = sor => { sor.cb1.SelectedValue = 1; return DialogResult.OK; };
             Click("btnFiyatiSifirStokSil");
@@ -167,21 +167,21 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J13_EveryCustomerCardActive()
+        public void EveryCustomerCardActive()
         {
             Click("btntuncariaktifyap");
             Assert.AreEqual(new[] { "1:2", "2:2", "3:2", "4:2", "5:3" }, Column("SELECT ACTID || ':' || STATUS FROM ACT ORDER BY ACTID"));
         }
 
         [Test]
-        public void J14_EveryCustomerCardPassive()
+        public void EveryCustomerCardPassive()
         {
             Click("btntumcaripasif");
             Assert.AreEqual(new[] { "3", "3", "3", "3" }, Column("SELECT STATUS FROM ACT WHERE COMPANYID=1"));
         }
 
         [Test]
-        public void J15_DeletesUnmovedPassiveCustomerCards()
+        public void DeletesUnmovedPassiveCustomerCards()
         {
             Sql("INSERT INTO ACT (ACTID, COMPANYID, ACTNO, ACTNAME, STATUS) VALUES (6, 1, 'C006', 'Mehmet', 3)");
             Sql("INSERT INTO CASHTRANS (COMPANYID, CPERIODID, CASHID, ACTID) VALUES (1, 3, 1, 6)");
@@ -193,7 +193,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J16_DeletesUnmovedExpenseCards()
+        public void DeletesUnmovedExpenseCards()
         {
             Sql("INSERT INTO EXPREV (EXPREVID, COMPANYID, EXPREVNO, EXPREVNAME) VALUES (4, 1, 'G004', 'Elektrik')");
             Sql("INSERT INTO BANKTRANS (COMPANYID, CPERIODID, BANKID, EXPREVID) VALUES (1, 4, 1, 4)");
@@ -204,7 +204,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J17_MergesThePeriods()
+        public void MergesThePeriods()
         {
             Sql("INSERT INTO STOCKTRANS (COMPANYID, CPERIODID, STOCKID) VALUES (2, 3, 5)");
             Sor = sor => { sor.cb3.SelectedValue = 1; sor.cb1.SelectedValue = 3; sor.cb2.SelectedValue = 4; return DialogResult.OK; };
@@ -216,7 +216,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J18_PadsTheChosenSegmentOfTheAccountNumbers()
+        public void PadsTheChosenSegmentOfTheAccountNumbers()
         {
             Sor = sor => { sor.cb3.SelectedValue = "100"; sor.cb1.SelectedItem = "3"; sor.cb2.SelectedItem = "3"; return DialogResult.OK; };
             Click("btnmuhasebehesapno");
@@ -225,7 +225,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J19_ReplacesTheCurrencyCode()
+        public void ReplacesTheCurrencyCode()
         {
             Sor = sor => { sor.cb1.SelectedValue = "TL"; sor.cb2.SelectedValue = "₺"; return DialogResult.OK; };
             Click("btnDovizDegistir");
@@ -237,7 +237,7 @@ namespace DalbeVia.Tests
         }
 
         [Test]
-        public void J20_GivesTheUnitToCardsWithoutOne()
+        public void GivesTheUnitToCardsWithoutOne()
         {
             Sor = sor => { sor.cb1.SelectedValue = 2; return DialogResult.OK; };
             Click("btnBirimOlustur");
